@@ -1,0 +1,7 @@
+namespace WebRSSBuilder.ASP.Account
+{
+    public partial class ChangePassword
+    {
+        protected global::System.Web.UI.WebControls.ChangePassword ChangeUserPassword;
+    }
+}
