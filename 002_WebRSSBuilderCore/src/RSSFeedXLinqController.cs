@@ -35,6 +35,7 @@ namespace WebRSSBuilder.Core
             Feed.Copyright = GetElement(XChannel, "copyright");
             Feed.ManagiongEditor = GetElement(XChannel, "managingEditor");
             Feed.Webmaster = GetElement(XChannel, "webMaster");
+            Feed.FtpSite = GetElement(XChannel, "ftpSite");
             // When parsing fails, TryParse leaves temp at DateTime.MinValue. So a missing or
             // unreadable date always becomes MinValue, and GenerateChannel then omits it.
             Feed.PubDate = DateTime.TryParse(GetElement(XChannel, "pubDate"), out temp) ? temp : temp;
@@ -151,14 +152,6 @@ namespace WebRSSBuilder.Core
            
             if (Feed.Category != null) XChannel.Add(new XElement("category", Feed.Category));
 
-            // The remaining cloud values must be non-null whenever CloudDomain is set, because
-            // XAttribute rejects a null value.
-            if (Feed.CloudDomain != null) XChannel.Add(new XElement("cloud",
-                        new XAttribute("domain", Feed.CloudDomain),
-                        new XAttribute("port", Feed.CloudPort),
-                        new XAttribute("registerProcedure", Feed.CloudRegisterProcedure),
-                        new XAttribute("protocol", Feed.CloudProtocol)));
-
             if (Feed.Copyright != null) XChannel.Add(new XElement("copyright", Feed.Copyright));
             if (Feed.Description != null) XChannel.Add(new XElement("description", Feed.Description));
             if (Feed.Docs != null) XChannel.Add(new XElement("docs", Feed.Docs));
@@ -169,7 +162,7 @@ namespace WebRSSBuilder.Core
             if (Feed.ImgURL != null) XChannel.Add(new XElement("image",
                 new XElement("url", Feed.ImgURL),
                 new XElement("title", Feed.ImgTitle),
-                new XElement("link", Feed.Link)));
+                new XElement("link", Feed.ImgLink)));
 
             if (Feed.CloudDomain != null) XChannel.Add(new XElement("cloud",
                 new XElement("domain", Feed.CloudDomain),
@@ -197,7 +190,6 @@ namespace WebRSSBuilder.Core
             if (Feed.Ttl != null) XChannel.Add(new XElement("ttl", Feed.Ttl));
             if (Feed.Webmaster != null) XChannel.Add(new XElement("webMaster", Feed.Webmaster));
             if (Feed.WebURL != null) XChannel.Add(new XElement("webURL", Feed.WebURL));
-            if (Feed.Subject != null) XChannel.Add(new XElement("subject", Feed.Subject));
 
             // Every item element is always written. A null value becomes an empty element rather
             // than being skipped.
@@ -214,7 +206,8 @@ namespace WebRSSBuilder.Core
                     new XElement("valid", item.Valid),
                     new XElement("author", item.Author),
                     new XElement("category", item.Category),
-                    new XElement("comments", item.Comments));
+                    new XElement("comments", item.Comments),
+                    new XElement("guid", item.GUID));
 
                 // When EnclosureUrl is set, EnclosureType and EnclosureLength must also be
                 // non-null, or the XAttribute constructor throws.
