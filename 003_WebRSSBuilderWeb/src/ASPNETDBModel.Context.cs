@@ -1,7 +1,7 @@
 namespace WebRSSBuilder.Web {
-    using System.Data.Objects;
-    using System.Data.Objects.DataClasses;
-    using System.Data.EntityClient;
+    using System.Data.Entity.Core.Objects;
+    using System.Data.Entity.Core.Objects.DataClasses;
+    using System.Data.Entity.Core.EntityClient;
     using System.Xml.Serialization;
     
     

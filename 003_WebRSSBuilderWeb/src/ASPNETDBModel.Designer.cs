@@ -1,10 +1,13 @@
+[assembly: global::System.Data.Entity.Core.Objects.DataClasses.EdmSchemaAttribute()]
+[assembly: global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipAttribute("ASPNETDBModel", "FK_Files_aspnet_Roles", "aspnet_Roles", global::System.Data.Entity.Core.Metadata.Edm.RelationshipMultiplicity.ZeroOrOne, typeof(WebRSSBuilder.Web.aspnet_Roles), "Files", global::System.Data.Entity.Core.Metadata.Edm.RelationshipMultiplicity.Many, typeof(WebRSSBuilder.Web.File), true)]
+
 namespace WebRSSBuilder.Web {
     using System;
     using System.ComponentModel;
     using System.ComponentModel.DataAnnotations;
-    using System.Data.EntityClient;
-    using System.Data.Objects;
-    using System.Data.Objects.DataClasses;
+    using System.Data.Entity.Core.EntityClient;
+    using System.Data.Entity.Core.Objects;
+    using System.Data.Entity.Core.Objects.DataClasses;
     using System.Linq;
     using System.Runtime.Serialization;
     using System.ServiceModel.DomainServices.Server.ApplicationServices;

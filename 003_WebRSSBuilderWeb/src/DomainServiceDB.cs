@@ -17,8 +17,8 @@ namespace WebRSSBuilder.Web {
         }
 
         public void InsertAspnet_Roles(aspnet_Roles aspnet_Roles) {
-            if ((aspnet_Roles.EntityState != System.Data.EntityState.Detached)) {
-                this.ObjectContext.ObjectStateManager.ChangeObjectState(aspnet_Roles, System.Data.EntityState.Added);
+            if ((aspnet_Roles.EntityState != System.Data.Entity.EntityState.Detached)) {
+                this.ObjectContext.ObjectStateManager.ChangeObjectState(aspnet_Roles, System.Data.Entity.EntityState.Added);
             }
             else {
                 this.ObjectContext.aspnet_Roles.AddObject(aspnet_Roles);
@@ -30,7 +30,7 @@ namespace WebRSSBuilder.Web {
         }
 
         public void DeleteAspnet_Roles(aspnet_Roles aspnet_Roles) {
-            if ((aspnet_Roles.EntityState == System.Data.EntityState.Detached)) {
+            if ((aspnet_Roles.EntityState == System.Data.Entity.EntityState.Detached)) {
                 this.ObjectContext.aspnet_Roles.Attach(aspnet_Roles);
             }
             this.ObjectContext.aspnet_Roles.DeleteObject(aspnet_Roles);
@@ -61,8 +61,8 @@ namespace WebRSSBuilder.Web {
         }
 
         public void InsertFile(File file) {
-            if ((file.EntityState != System.Data.EntityState.Detached)) {
-                this.ObjectContext.ObjectStateManager.ChangeObjectState(file, System.Data.EntityState.Added);
+            if ((file.EntityState != System.Data.Entity.EntityState.Detached)) {
+                this.ObjectContext.ObjectStateManager.ChangeObjectState(file, System.Data.Entity.EntityState.Added);
             }
             else {
                 this.ObjectContext.Files.AddObject(file);
@@ -74,7 +74,7 @@ namespace WebRSSBuilder.Web {
         }
 
         public void DeleteFile(File file) {
-            if ((file.EntityState == System.Data.EntityState.Detached)) {
+            if ((file.EntityState == System.Data.Entity.EntityState.Detached)) {
                 this.ObjectContext.Files.Attach(file);
             }
             this.ObjectContext.Files.DeleteObject(file);

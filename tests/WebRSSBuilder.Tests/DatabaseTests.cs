@@ -9,6 +9,11 @@ namespace WebRSSBuilder.Tests
 {
     public class DatabaseTests
     {
+        public DatabaseTests()
+        {
+            TestDatabase.Start();
+        }
+
         [Fact]
         public void RewritesTheTSqlFormsSqliteLacks()
         {
