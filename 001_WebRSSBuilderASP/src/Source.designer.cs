@@ -41,7 +41,7 @@ namespace WebRSSBuilder.ASP
 		}
 	}
 	
-	[global::System.Data.Linq.Mapping.TableAttribute(Name="Files")]
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.Files")]
 	public partial class File : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		

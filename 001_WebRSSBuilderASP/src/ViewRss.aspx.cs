@@ -49,6 +49,7 @@ namespace WebRSSBuilder.ASP
                 }
                 catch (Exception ex)
                 {
+                    Session["ErrorNo"] = "3";
                     Session["ErrorMsg"] = ex.Message;
                     Response.Redirect("Error.aspx");
                 }

@@ -30,13 +30,10 @@ namespace AjaxControlToolkit
 
     public class CalendarExtender : ExtenderControlBase
     {
-        public string Format { get; set; }
     }
 
     public class AutoCompleteExtender : ExtenderControlBase
     {
         public string ServiceMethod { get; set; }
-
-        public int MinimumPrefixLength { get; set; }
     }
 }
