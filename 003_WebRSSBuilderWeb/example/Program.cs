@@ -109,30 +109,30 @@ namespace WebRSSBuilder.Web.Example
             Console.WriteLine("Logout: '" + user.Name + "'");
 
             Console.WriteLine("== DomainServiceDB");
-            var roles = Host.Service(new DomainServiceDB(), Host.Principal("alice"));
-            Console.WriteLine("Roles: " + string.Join(", ", roles.GetAspnet_Roles().Select(r => r.RoleName)));
-            var editors = new aspnet_Roles { ApplicationId = Guid.Empty, RoleId = Guid.NewGuid(), RoleName = "Editors", LoweredRoleName = "editors" };
-            roles.Submit(new ChangeSet(new[] { new ChangeSetEntry(editors, null, DomainOperation.Insert) }));
-            Console.WriteLine("Roles after adding Editors: " + string.Join(", ", Host.Service(new DomainServiceDB(), Host.Principal("alice")).GetAspnet_Roles().Select(r => r.RoleName)));
+            Func<DomainServiceDB> db = () => Host.Service(new DomainServiceDB(), Host.Principal("alice"));
+            // Each submit carries new objects, as deserialized from the client.
+            Action<object, object, DomainOperation> submit = (entity, original, operation) =>
+                db().Submit(new ChangeSet(new[] { new ChangeSetEntry(entity, original, operation) }));
+            Func<string> files = () => string.Join(", ", db().GetFiles().AsEnumerable().Select(f => f.FileID + " " + f.FileName));
+            Console.WriteLine("Roles: " + string.Join(", ", db().GetAspnet_Roles().Select(r => r.RoleName)));
+            submit(new aspnet_Roles { RoleId = Guid.NewGuid(), RoleName = "Editors", LoweredRoleName = "editors" }, null, DomainOperation.Insert);
+            Console.WriteLine("Roles after adding Editors: " + string.Join(", ", db().GetAspnet_Roles().Select(r => r.RoleName)));
 
-            Guid registered = roles.GetAspnet_Roles().Single(r => r.RoleName == UserRegistrationService.DefaultRole).RoleId;
-            Guid admin = roles.GetAspnet_Roles().Single(r => r.RoleName == "Admin").RoleId;
+            Guid registered = db().GetAspnet_Roles().Single(r => r.RoleName == UserRegistrationService.DefaultRole).RoleId;
+            Guid admin = db().GetAspnet_Roles().Single(r => r.RoleName == "Admin").RoleId;
             var news = new File { FileName = "News", FileURL = feedFile, RoleID = registered };
             var adminOnly = new File { FileName = "Admin notes", FileURL = feedFile, RoleID = admin };
-            Host.Service(new DomainServiceDB(), Host.Principal("alice")).Submit(new ChangeSet(new[] {
-                new ChangeSetEntry(news, null, DomainOperation.Insert), new ChangeSetEntry(adminOnly, null, DomainOperation.Insert) }));
-            Console.WriteLine("Added files " + news.FileID + " and " + adminOnly.FileID);
+            submit(news, null, DomainOperation.Insert);
+            submit(adminOnly, null, DomainOperation.Insert);
+            Console.WriteLine("Files after adding two: " + files());
 
             var changed = new File { FileID = adminOnly.FileID, FileName = "Admin news", FileURL = feedFile, RoleID = admin };
-            var original = new File { FileID = adminOnly.FileID, FileName = "Admin notes", FileURL = feedFile, RoleID = admin };
-            Host.Service(new DomainServiceDB(), Host.Principal("alice")).Submit(new ChangeSet(new[] { new ChangeSetEntry(changed, original, DomainOperation.Update) }));
-            File byId = Host.Service(new DomainServiceDB(), Host.Principal("alice")).GetFileByID(adminOnly.FileID);
+            submit(changed, adminOnly, DomainOperation.Update);
+            File byId = db().GetFileByID(adminOnly.FileID);
             Console.WriteLine("GetFileByID " + byId.FileID + ": " + byId.FileName + " in role " + byId.aspnet_Roles.RoleName);
-            Console.WriteLine("Files: " + string.Join(", ", Host.Service(new DomainServiceDB(), Host.Principal("alice")).GetFiles().Select(f => f.FileName)));
-            Console.WriteLine("Files in alice's roles: " + string.Join(", ", Host.Service(new DomainServiceDB(), Host.Principal("alice")).GetFilesInRole().Select(f => f.FileName)));
-            var deleted = new File { FileID = byId.FileID, FileName = byId.FileName, FileURL = byId.FileURL, RoleID = byId.RoleID };
-            Host.Service(new DomainServiceDB(), Host.Principal("alice")).Submit(new ChangeSet(new[] { new ChangeSetEntry(deleted, null, DomainOperation.Delete) }));
-            Console.WriteLine("Files after deleting " + byId.FileID + ": " + string.Join(", ", Host.Service(new DomainServiceDB(), Host.Principal("alice")).GetFiles().Select(f => f.FileName)));
+            Console.WriteLine("Files in alice's roles: " + string.Join(", ", db().GetFilesInRole().Select(f => f.FileName)));
+            submit(new File { FileID = changed.FileID, RoleID = admin }, null, DomainOperation.Delete);
+            Console.WriteLine("Files after deleting " + changed.FileID + ": " + files());
 
             Console.WriteLine("== WCFRSSDataSource");
             var wcf = new WCFRSSDataSource();
