@@ -55,6 +55,12 @@ namespace WebRSSBuilder.Web.Example
             return service;
         }
 
+        /// <summary>Submits one change, as the client does; its objects are new, as deserialized from the client.</summary>
+        public static bool Submit(DomainService service, object entity, object original, DomainOperation operation)
+        {
+            return service.Submit(new ChangeSet(new[] { new ChangeSetEntry(entity, original, operation) }));
+        }
+
         /// <summary>The HttpContext of a call by the user, as ASP.NET hands it to the WCF service.</summary>
         public static void Request(IPrincipal user)
         {
@@ -110,9 +116,7 @@ namespace WebRSSBuilder.Web.Example
 
             Console.WriteLine("== DomainServiceDB");
             Func<DomainServiceDB> db = () => Host.Service(new DomainServiceDB(), Host.Principal("alice"));
-            // Each submit carries new objects, as deserialized from the client.
-            Action<object, object, DomainOperation> submit = (entity, original, operation) =>
-                db().Submit(new ChangeSet(new[] { new ChangeSetEntry(entity, original, operation) }));
+            Action<object, object, DomainOperation> submit = (entity, original, operation) => Host.Submit(db(), entity, original, operation);
             Func<string> files = () => string.Join(", ", db().GetFiles().AsEnumerable().Select(f => f.FileID + " " + f.FileName));
             Console.WriteLine("Roles: " + string.Join(", ", db().GetAspnet_Roles().Select(r => r.RoleName)));
             submit(new aspnet_Roles { RoleId = Guid.NewGuid(), RoleName = "Editors", LoweredRoleName = "editors" }, null, DomainOperation.Insert);

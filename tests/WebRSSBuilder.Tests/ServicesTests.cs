@@ -35,7 +35,7 @@ namespace WebRSSBuilder.Tests
 
         static void Submit(string user, object entity, object original, DomainOperation operation)
         {
-            Db(user).Submit(new ChangeSet(new[] { new ChangeSetEntry(entity, original, operation) }));
+            Host.Submit(Db(user), entity, original, operation);
         }
 
         static Guid RoleId(string role)
