@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -11,17 +12,27 @@ using System.Threading;
 
 namespace WebRSSBuilder.Tests
 {
-    /// <summary>The site started as README starts it, on free ports of 127.0.0.1.</summary>
+    /// <summary>
+    /// The site started as README starts it, on free ports of 127.0.0.1, from a copy of
+    /// 001_WebRSSBuilderASP in a temporary folder, so that its database is the tests' own.
+    /// </summary>
     public sealed class Site : IDisposable
     {
         readonly Process process;
+        readonly string folder = Path.Combine(Path.GetTempPath(), "WebRSSBuilder.Site." + Guid.NewGuid());
         public readonly Uri Root;
+
+        public string Database { get { return Path.Combine(folder, "src/App_Data/ASPNETDB.sqlite"); } }
 
         public Site()
         {
             int port = FreePort(), fastCgi = FreePort();
             Root = new Uri("http://127.0.0.1:" + port + "/");
-            process = Process.Start(new ProcessStartInfo("bash", TestDatabase.Source("001_WebRSSBuilderASP/start.sh") + " " + port + " " + fastCgi) { UseShellExecute = false });
+            Directory.CreateDirectory(folder);
+            string source = TestDatabase.Source("001_WebRSSBuilderASP/");
+            Process.Start("cp", "-r " + source + "start.sh " + source + "nginx.conf " + source + "src " + folder).WaitForExit();
+            System.IO.File.Delete(Database);
+            process = Process.Start(new ProcessStartInfo("bash", Path.Combine(folder, "start.sh") + " " + port + " " + fastCgi) { UseShellExecute = false });
             for (int i = 0; i < 120; i++, Thread.Sleep(500))
                 try
                 {
@@ -45,6 +56,7 @@ namespace WebRSSBuilder.Tests
         {
             Process.Start("kill", "-TERM " + process.Id).WaitForExit();
             process.WaitForExit(10000);
+            Directory.Delete(folder, true);
         }
     }
 

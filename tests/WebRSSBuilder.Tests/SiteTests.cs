@@ -57,11 +57,15 @@ namespace WebRSSBuilder.Tests
             Func<string> items = () => string.Join(" ", new RSSFeedXLinqController().LoadRss(path).Items.Select(i => i.Title + ":" + i.Description));
 
             browser.Click("New item");
-            browser.Post(browser.Field("Title") + "=Second", browser.Field("Description") + "=two", browser.Field("Published") + "=2024-05-06", browser.Field("Time offset") + "=0").Click("Insert");
+            browser.Post(browser.Field("Title") + "=Second", browser.Field("Description") + "=two").Click("Insert");
             Assert.Equal("Second:two First:", items());
+            RSSItem second = new RSSFeedXLinqController().LoadRss(path).Items.First();
+            Assert.Equal(DateTime.MinValue, second.PubDate);
+            Assert.Equal(0, second.TimeOffset);
             browser.Click("Select", "First").Click("Edit");
             browser.Post(browser.Field("Description") + "=one").Click("Update");
             Assert.Equal("Second:two First:one", items());
+            Assert.DoesNotContain("<enclosure", System.IO.File.ReadAllText(path));
             browser.Click("Delete");
             Assert.Equal("Second:two", items());
         }
@@ -172,7 +176,7 @@ namespace WebRSSBuilder.Tests
         {
             Browser browser = GiveRole(Register(""), user, "Admin");
             string path = CoreTests.WriteFeed("<title>Listed</title>");
-            using (var db = new SqliteConnection("Data Source=" + TestDatabase.Source("001_WebRSSBuilderASP/src/App_Data/ASPNETDB.sqlite")))
+            using (var db = new SqliteConnection("Data Source=" + site.Database))
             using (var command = new SqliteCommand("INSERT INTO Roles (Rolename, ApplicationName) VALUES (@Rolename, '/')", db))
             {
                 db.Open();
