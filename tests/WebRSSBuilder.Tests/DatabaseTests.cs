@@ -51,6 +51,8 @@ namespace WebRSSBuilder.Tests
             Assert.Equal("Admin", back.aspnet_Role.RoleName);
             Assert.Equal("Editors", read.Files.Single(f => f.FileID == first.FileID).aspnet_Role.RoleName);
 
+            dc.Files.DeleteOnSubmit(first);
+            dc.SubmitChanges();
             Roles.RemoveUserFromRole("dbuser", "Editors");
             Roles.DeleteRole("Editors");
             Assert.Empty(read.aspnet_Roles.Where(r => r.RoleName == "Editors"));

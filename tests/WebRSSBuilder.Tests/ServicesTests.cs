@@ -50,9 +50,14 @@ namespace WebRSSBuilder.Tests
             var reviewers = new aspnet_Roles { RoleId = Guid.NewGuid(), RoleName = "Reviewers", LoweredRoleName = "reviewers" };
             Submit(carol, reviewers, null, DomainOperation.Insert);
             Assert.Contains("Reviewers", Db(carol).GetAspnet_Roles().Select(r => r.RoleName));
-            reviewers = new aspnet_Roles { RoleId = reviewers.RoleId, RoleName = "Reviewers", LoweredRoleName = "reviewers", Description = "they review" };
+            Assert.True(Roles.RoleExists("Reviewers"));
+            string frank = User("frank");
+            Roles.AddUserToRole(frank, "Reviewers");
+            reviewers = new aspnet_Roles { RoleId = reviewers.RoleId, RoleName = "Critics", LoweredRoleName = "critics", Description = "they review" };
             Submit(carol, reviewers, null, DomainOperation.Update);
-            Assert.Equal("they review", Db(carol).GetAspnet_Roles().Single(r => r.RoleName == "Reviewers").Description);
+            Assert.Equal("they review", Db(carol).GetAspnet_Roles().Single(r => r.RoleName == "Critics").Description);
+            Assert.Equal(new[] { "Critics" }, Roles.GetRolesForUser(frank));
+            Assert.DoesNotContain("Reviewers", Roles.GetAllRoles());
 
             var mine = new File { FileName = "mine", FileURL = "/tmp/mine.xml", RoleID = RoleId("Writers") };
             var theirs = new File { FileName = "theirs", FileURL = "/tmp/theirs.xml", RoleID = reviewers.RoleId };
@@ -67,10 +72,17 @@ namespace WebRSSBuilder.Tests
             Assert.Equal("Writers", byId.aspnet_Roles.RoleName);
             Assert.Equal(new[] { "renamed" }, Db(carol).GetFilesInRole().Where(f => f.FileID >= mine.FileID).Select(f => f.FileName));
 
+            Func<aspnet_Roles> critics = () => new aspnet_Roles { RoleId = reviewers.RoleId, RoleName = "Critics", LoweredRoleName = "critics" };
+            Assert.ThrowsAny<Exception>(() => Submit(carol, critics(), null, DomainOperation.Delete));
+            Assert.ThrowsAny<Exception>(() => Roles.DeleteRole("Critics", false));
+            Assert.True(Roles.RoleExists("Critics"));
+            Assert.Contains("Critics", Db(carol).GetAspnet_Roles().Select(r => r.RoleName));
             Submit(carol, new File { FileID = theirs.FileID, RoleID = theirs.RoleID }, null, DomainOperation.Delete);
             Assert.DoesNotContain(theirs.FileID, Db(carol).GetFiles().Select(f => f.FileID));
-            Submit(carol, new aspnet_Roles { RoleId = reviewers.RoleId, RoleName = "Reviewers", LoweredRoleName = "reviewers" }, null, DomainOperation.Delete);
-            Assert.DoesNotContain("Reviewers", Db(carol).GetAspnet_Roles().Select(r => r.RoleName));
+            Submit(carol, critics(), null, DomainOperation.Delete);
+            Assert.DoesNotContain("Critics", Db(carol).GetAspnet_Roles().Select(r => r.RoleName));
+            Assert.False(Roles.RoleExists("Critics"));
+            Assert.Empty(Roles.GetRolesForUser(frank));
         }
 
         [Fact]

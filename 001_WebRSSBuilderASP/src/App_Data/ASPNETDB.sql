@@ -48,14 +48,42 @@ CREATE TRIGGER Files_identity AFTER INSERT ON Files BEGIN
   UPDATE Files SET rowid = coalesce(NEW.FileID, NEW.rowid), FileID = coalesce(NEW.FileID, NEW.rowid) WHERE rowid = NEW.rowid;
 END;
 
--- aspnet_Roles follows the roles the role provider creates and deletes.
+-- Roles and aspnet_Roles are one set of roles, as on SQL Server: a role created, renamed or deleted
+-- in either table is so in the other. Each trigger skips what is already done, so none loops back.
 CREATE TRIGGER Roles_insert AFTER INSERT ON Roles BEGIN
   INSERT INTO aspnet_Roles (ApplicationId, RoleId, RoleName, LoweredRoleName)
-  VALUES (zeroblob(16), randomblob(16), NEW.Rolename, lower(NEW.Rolename));
+  SELECT zeroblob(16), randomblob(16), NEW.Rolename, lower(NEW.Rolename)
+  WHERE NOT EXISTS (SELECT 1 FROM aspnet_Roles WHERE RoleName = NEW.Rolename);
 END;
 
 CREATE TRIGGER Roles_delete AFTER DELETE ON Roles BEGIN
   DELETE FROM aspnet_Roles WHERE RoleName = OLD.Rolename;
+END;
+
+CREATE TRIGGER aspnet_Roles_insert AFTER INSERT ON aspnet_Roles BEGIN
+  INSERT INTO Roles (Rolename, ApplicationName)
+  SELECT NEW.RoleName, '/' WHERE NOT EXISTS (SELECT 1 FROM Roles WHERE Rolename = NEW.RoleName);
+END;
+
+CREATE TRIGGER aspnet_Roles_rename AFTER UPDATE OF RoleName ON aspnet_Roles BEGIN
+  UPDATE Roles SET Rolename = NEW.RoleName WHERE Rolename = OLD.RoleName;
+  UPDATE UsersInRoles SET Rolename = NEW.RoleName WHERE Rolename = OLD.RoleName;
+END;
+
+CREATE TRIGGER aspnet_Roles_delete AFTER DELETE ON aspnet_Roles BEGIN
+  DELETE FROM Roles WHERE Rolename = OLD.RoleName;
+  DELETE FROM UsersInRoles WHERE Rolename = OLD.RoleName;
+END;
+
+-- FK_Files_aspnet_Roles: a role that a file still uses cannot be deleted, from either table.
+CREATE TRIGGER aspnet_Roles_in_use BEFORE DELETE ON aspnet_Roles
+WHEN EXISTS (SELECT 1 FROM Files WHERE RoleID = OLD.RoleId) BEGIN
+  SELECT RAISE(ABORT, 'The DELETE statement conflicted with the REFERENCE constraint FK_Files_aspnet_Roles');
+END;
+
+CREATE TRIGGER Roles_in_use BEFORE DELETE ON Roles
+WHEN EXISTS (SELECT 1 FROM Files JOIN aspnet_Roles ON Files.RoleID = aspnet_Roles.RoleId WHERE aspnet_Roles.RoleName = OLD.Rolename) BEGIN
+  SELECT RAISE(ABORT, 'The DELETE statement conflicted with the REFERENCE constraint FK_Files_aspnet_Roles');
 END;
 
 INSERT INTO Roles (Rolename, ApplicationName) VALUES ('Admin', '/');
