@@ -75,14 +75,10 @@ CREATE TRIGGER aspnet_Roles_delete AFTER DELETE ON aspnet_Roles BEGIN
   DELETE FROM UsersInRoles WHERE Rolename = OLD.RoleName;
 END;
 
--- FK_Files_aspnet_Roles: a role that a file still uses cannot be deleted, from either table.
+-- FK_Files_aspnet_Roles: a role that a file still uses cannot be deleted, from either table (a delete
+-- from Roles reaches aspnet_Roles through Roles_delete, and the abort undoes the whole statement).
 CREATE TRIGGER aspnet_Roles_in_use BEFORE DELETE ON aspnet_Roles
 WHEN EXISTS (SELECT 1 FROM Files WHERE RoleID = OLD.RoleId) BEGIN
-  SELECT RAISE(ABORT, 'The DELETE statement conflicted with the REFERENCE constraint FK_Files_aspnet_Roles');
-END;
-
-CREATE TRIGGER Roles_in_use BEFORE DELETE ON Roles
-WHEN EXISTS (SELECT 1 FROM Files JOIN aspnet_Roles ON Files.RoleID = aspnet_Roles.RoleId WHERE aspnet_Roles.RoleName = OLD.Rolename) BEGIN
   SELECT RAISE(ABORT, 'The DELETE statement conflicted with the REFERENCE constraint FK_Files_aspnet_Roles');
 END;
 
