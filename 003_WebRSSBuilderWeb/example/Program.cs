@@ -104,6 +104,7 @@ namespace WebRSSBuilder.Web.Example
                 Console.WriteLine("CreateUser b: " + e.Message);
             }
             Membership.CreateUser("bob", "secret!2");
+            Roles.AddUserToRole("bob", "Admin");
 
             Console.WriteLine("== AuthenticationService");
             User user = Host.Service(new AuthenticationService(), Host.Principal(null)).Login("alice", "secret!1", false, null);
@@ -114,8 +115,8 @@ namespace WebRSSBuilder.Web.Example
             user = Host.Service(new AuthenticationService(), Host.Principal("alice")).Logout();
             Console.WriteLine("Logout: '" + user.Name + "'");
 
-            Console.WriteLine("== DomainServiceDB");
-            Func<DomainServiceDB> db = () => Host.Service(new DomainServiceDB(), Host.Principal("alice"));
+            Console.WriteLine("== DomainServiceDB (changes and the list of all files by bob, an Admin)");
+            Func<DomainServiceDB> db = () => Host.Service(new DomainServiceDB(), Host.Principal("bob"));
             Action<object, object, DomainOperation> submit = (entity, original, operation) => Host.Submit(db(), entity, original, operation);
             Func<string> files = () => string.Join(", ", db().GetFiles().AsEnumerable().Select(f => f.FileID + " " + f.FileName));
             Console.WriteLine("Roles: " + string.Join(", ", db().GetAspnet_Roles().Select(r => r.RoleName)));
@@ -134,7 +135,7 @@ namespace WebRSSBuilder.Web.Example
             submit(changed, adminOnly, DomainOperation.Update);
             File byId = db().GetFileByID(adminOnly.FileID);
             Console.WriteLine("GetFileByID " + byId.FileID + ": " + byId.FileName + " in role " + byId.aspnet_Roles.RoleName);
-            Console.WriteLine("Files in alice's roles: " + string.Join(", ", db().GetFilesInRole().Select(f => f.FileName)));
+            Console.WriteLine("Files in alice's roles: " + string.Join(", ", Host.Service(new DomainServiceDB(), Host.Principal("alice")).GetFilesInRole().Select(f => f.FileName)));
             submit(new File { FileID = changed.FileID, RoleID = admin }, null, DomainOperation.Delete);
             Console.WriteLine("Files after deleting " + changed.FileID + ": " + files());
 

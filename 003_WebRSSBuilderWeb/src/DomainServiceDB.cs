@@ -12,6 +12,17 @@ namespace WebRSSBuilder.Web {
     [EnableClientAccess()]
     public class DomainServiceDB : LinqToEntitiesDomainService<ASPNETDBEntities> {
 
+        // Roles and files are changed, and all files listed, by the Admin role only.
+        private void DemandAdmin() {
+            if (!this.ServiceContext.User.IsInRole("Admin"))
+                throw new System.UnauthorizedAccessException("Access Denied");
+        }
+
+        public override bool Submit(ChangeSet changeSet) {
+            DemandAdmin();
+            return base.Submit(changeSet);
+        }
+
         public IQueryable<aspnet_Roles> GetAspnet_Roles() {
             return this.ObjectContext.aspnet_Roles;
         }
@@ -37,6 +48,7 @@ namespace WebRSSBuilder.Web {
         }
 
         public IQueryable<File> GetFiles() {
+            DemandAdmin();
             return this.ObjectContext.Files;
         }
 

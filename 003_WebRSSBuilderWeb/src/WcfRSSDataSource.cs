@@ -37,6 +37,7 @@ namespace WebRSSBuilder.Web {
                 if (System.Web.HttpContext.Current.User.IsInRole(queryFile.aspnet_Roles.RoleName))
                 {
                     RSSFeedXLinqController controller = new RSSFeedXLinqController();
+                    feed.FileName = queryFile.FileURL;
                     controller.SaveFeed(feed);
                     return true;
                 }

@@ -46,40 +46,42 @@ namespace WebRSSBuilder.Tests
         [Fact]
         public void DomainServiceListsAndChangesRolesAndFiles()
         {
-            string carol = User("carol", "Writers");
+            string carol = User("carol", "Writers"), admin = User("ivan", "Admin");
             var reviewers = new aspnet_Roles { RoleId = Guid.NewGuid(), RoleName = "Reviewers", LoweredRoleName = "reviewers" };
-            Submit(carol, reviewers, null, DomainOperation.Insert);
+            Assert.Throws<UnauthorizedAccessException>(() => Submit(null, reviewers, null, DomainOperation.Insert));
+            Assert.Throws<UnauthorizedAccessException>(() => Db(carol).GetFiles());
+            Submit(admin, reviewers, null, DomainOperation.Insert);
             Assert.Contains("Reviewers", Db(carol).GetAspnet_Roles().Select(r => r.RoleName));
             Assert.True(Roles.RoleExists("Reviewers"));
             string frank = User("frank");
             Roles.AddUserToRole(frank, "Reviewers");
             reviewers = new aspnet_Roles { RoleId = reviewers.RoleId, RoleName = "Critics", LoweredRoleName = "critics", Description = "they review" };
-            Submit(carol, reviewers, null, DomainOperation.Update);
+            Submit(admin, reviewers, null, DomainOperation.Update);
             Assert.Equal("they review", Db(carol).GetAspnet_Roles().Single(r => r.RoleName == "Critics").Description);
             Assert.Equal(new[] { "Critics" }, Roles.GetRolesForUser(frank));
             Assert.DoesNotContain("Reviewers", Roles.GetAllRoles());
 
             var mine = new File { FileName = "mine", FileURL = "/tmp/mine.xml", RoleID = RoleId("Writers") };
             var theirs = new File { FileName = "theirs", FileURL = "/tmp/theirs.xml", RoleID = reviewers.RoleId };
-            Submit(carol, mine, null, DomainOperation.Insert);
-            Submit(carol, theirs, null, DomainOperation.Insert);
+            Submit(admin, mine, null, DomainOperation.Insert);
+            Submit(admin, theirs, null, DomainOperation.Insert);
             Assert.True(theirs.FileID > mine.FileID);
 
             var renamed = new File { FileID = mine.FileID, FileName = "renamed", FileURL = "/tmp/mine.xml", RoleID = mine.RoleID };
-            Submit(carol, renamed, new File { FileID = mine.FileID, FileName = "mine", FileURL = "/tmp/mine.xml", RoleID = mine.RoleID }, DomainOperation.Update);
+            Submit(admin, renamed, new File { FileID = mine.FileID, FileName = "mine", FileURL = "/tmp/mine.xml", RoleID = mine.RoleID }, DomainOperation.Update);
             File byId = Db(carol).GetFileByID(mine.FileID);
             Assert.Equal("renamed", byId.FileName);
             Assert.Equal("Writers", byId.aspnet_Roles.RoleName);
             Assert.Equal(new[] { "renamed" }, Db(carol).GetFilesInRole().Where(f => f.FileID >= mine.FileID).Select(f => f.FileName));
 
             Func<aspnet_Roles> critics = () => new aspnet_Roles { RoleId = reviewers.RoleId, RoleName = "Critics", LoweredRoleName = "critics" };
-            Assert.ThrowsAny<Exception>(() => Submit(carol, critics(), null, DomainOperation.Delete));
+            Assert.ThrowsAny<Exception>(() => Submit(admin, critics(), null, DomainOperation.Delete));
             Assert.ThrowsAny<Exception>(() => Roles.DeleteRole("Critics", false));
             Assert.True(Roles.RoleExists("Critics"));
             Assert.Contains("Critics", Db(carol).GetAspnet_Roles().Select(r => r.RoleName));
-            Submit(carol, new File { FileID = theirs.FileID, RoleID = theirs.RoleID }, null, DomainOperation.Delete);
-            Assert.DoesNotContain(theirs.FileID, Db(carol).GetFiles().Select(f => f.FileID));
-            Submit(carol, critics(), null, DomainOperation.Delete);
+            Submit(admin, new File { FileID = theirs.FileID, RoleID = theirs.RoleID }, null, DomainOperation.Delete);
+            Assert.DoesNotContain(theirs.FileID, Db(admin).GetFiles().Select(f => f.FileID));
+            Submit(admin, critics(), null, DomainOperation.Delete);
             Assert.DoesNotContain("Critics", Db(carol).GetAspnet_Roles().Select(r => r.RoleName));
             Assert.False(Roles.RoleExists("Critics"));
             Assert.Empty(Roles.GetRolesForUser(frank));
@@ -122,17 +124,19 @@ namespace WebRSSBuilder.Tests
         public void WcfDataSourceReadsAndWritesFeedsForUsersInTheFilesRole()
         {
             string grace = User("grace", "Readers"), heidi = User("heidi", "Others");
-            string path = CoreTests.WriteFeed("<title>Shared</title>");
+            string path = CoreTests.WriteFeed("<title>Shared</title>"), other = CoreTests.WriteFeed("<title>Another file</title>");
             var file = new File { FileName = "shared", FileURL = path, RoleID = RoleId("Readers") };
-            Submit(grace, file, null, DomainOperation.Insert);
+            Submit(User("judy", "Admin"), file, null, DomainOperation.Insert);
             var wcf = new WCFRSSDataSource();
 
             Host.Request(Host.Principal(grace));
             RSSFeed feed = wcf.GetRssFeed(file.FileID);
             Assert.Equal("Shared", feed.Title);
             feed.Title = "Changed";
+            feed.FileName = other;
             Assert.True(wcf.UpdateRssFeed(feed, file.FileID));
             Assert.Equal("Changed", new RSSFeedXLinqController().LoadRss(path).Title);
+            Assert.Equal("Another file", new RSSFeedXLinqController().LoadRss(other).Title);
 
             Host.Request(Host.Principal(heidi));
             Assert.Equal("Access Denied", Assert.Throws<Exception>(() => wcf.GetRssFeed(file.FileID)).Message);
