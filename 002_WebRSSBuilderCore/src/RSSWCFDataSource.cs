@@ -5,13 +5,13 @@ namespace WebRSSBuilder.Core
         private RSSFeed feed;
 
          /// <summary>
-         /// Loads the feed from a fixed file path on construction, so any load or parse failure
-         /// surfaces as an exception thrown from this constructor.
+         /// Loads news.xml from the application's data directory (App_Data) on construction, so any
+         /// load or parse failure surfaces as an exception thrown from this constructor.
          /// </summary>
          public RSSWCFDataSource()
          {
              feed =
-               new RSSFeedXLinqController().LoadRss("C:\\Users\\feeduser\\documents\\visual studio 2010\\Projects\\BusinessApplication1\\BusinessApplication1.Web\\App_Data\\news.xml");
+               new RSSFeedXLinqController().LoadRss(System.IO.Path.Combine((string)System.AppDomain.CurrentDomain.GetData("DataDirectory"), "news.xml"));
          }
  
          public RSSFeed Feed

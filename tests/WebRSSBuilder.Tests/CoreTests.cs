@@ -124,9 +124,11 @@ namespace WebRSSBuilder.Tests
         }
 
         [Fact]
-        public void WcfDataSourceLoadsItsFixedPathAtConstruction()
+        public void WcfDataSourceLoadsTheNewsFileOfTheApplicationsDataDirectory()
         {
-            Assert.ThrowsAny<IOException>(() => new RSSWCFDataSource());
+            TestDatabase.Start();
+            System.IO.File.WriteAllText(Path.Combine(TestDatabase.Directory, "news.xml"), "<rss version=\"2.0\"><channel><title>App news</title></channel></rss>");
+            Assert.Equal("App news", new RSSWCFDataSource().Feed.Title);
         }
 
         [Fact]
