@@ -20,7 +20,8 @@ namespace WebRSSBuilder.ASP
 
             oDE = new DirectoryEntry("LDAP://192.168.1.101",
 
-                "administrator", "password", AuthenticationTypes.Secure);
+                System.Configuration.ConfigurationManager.AppSettings["DirectoryUser"],
+                System.Configuration.ConfigurationManager.AppSettings["DirectoryPassword"], AuthenticationTypes.Secure);
             return oDE;
         }
 
@@ -35,7 +36,7 @@ namespace WebRSSBuilder.ASP
 
             foreach (SearchResult result in results)
             {
-                users.Add(result.Properties["SAMAccountName"].ToString());
+                users.Add(result.Properties["SAMAccountName"][0].ToString());
             }
             return users;
         }
