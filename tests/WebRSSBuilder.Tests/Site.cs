@@ -14,7 +14,7 @@ namespace WebRSSBuilder.Tests
 {
     /// <summary>
     /// The site started as README starts it, on free ports of 127.0.0.1, from a copy of
-    /// 001_WebRSSBuilderASP in a temporary folder, so that its database is the tests' own.
+    /// WebRSSBuilder.ASP in a temporary folder, so that its database is the tests' own.
     /// </summary>
     public sealed class Site : IDisposable
     {
@@ -29,7 +29,7 @@ namespace WebRSSBuilder.Tests
             int port = FreePort(), fastCgi = FreePort();
             Root = new Uri("http://127.0.0.1:" + port + "/");
             Directory.CreateDirectory(folder);
-            string source = TestDatabase.Source("001_WebRSSBuilderASP/");
+            string source = TestDatabase.Source("WebRSSBuilder.ASP/");
             Process.Start("cp", "-r " + source + "start.sh " + source + "nginx.conf " + source + "src " + folder).WaitForExit();
             System.IO.File.Delete(Database);
             process = Process.Start(new ProcessStartInfo("bash", Path.Combine(folder, "start.sh") + " " + port + " " + fastCgi) { UseShellExecute = false });

@@ -5,7 +5,7 @@ using WebRSSBuilder.Web.Example;
 namespace WebRSSBuilder.Tests
 {
     /// <summary>
-    /// One fresh database file for the test run, made from the project's schema, with 003's
+    /// One fresh database file for the test run, made from the project's schema, with WebRSSBuilder.Web's
     /// Web.config, through the example's host.
     /// </summary>
     static class TestDatabase
@@ -15,7 +15,7 @@ namespace WebRSSBuilder.Tests
 
         static TestDatabase()
         {
-            Host.Start(Source("003_WebRSSBuilderWeb/src"), Directory, Source("001_WebRSSBuilderASP/src/App_Data/ASPNETDB.sql"));
+            Host.Start(Source("WebRSSBuilder.Web/src"), Directory, Source("WebRSSBuilder.ASP/src/App_Data/ASPNETDB.sql"));
         }
 
         /// <summary>Makes the database before a test class first uses it.</summary>

@@ -14,8 +14,8 @@ using WebRSSBuilder.Core;
 namespace WebRSSBuilder.Web.Example
 {
     /// <summary>
-    /// Does the part of the host (ASP.NET and the rich client's calls) for 003's services: the
-    /// application in 003's folder, whose Web.config configures it, a fresh database from the
+    /// Does the part of the host (ASP.NET and the rich client's calls) for WebRSSBuilder.Web's services: the
+    /// application in WebRSSBuilder.Web's folder, whose Web.config configures it, a fresh database from the
     /// project's schema in its data directory, and a service context and an HttpContext carrying
     /// the user of each call.
     /// </summary>
@@ -87,7 +87,7 @@ namespace WebRSSBuilder.Web.Example
         {
             string source = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
             string appData = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data");
-            Host.Start(Path.Combine(source, "003_WebRSSBuilderWeb/src"), appData, Path.Combine(source, "001_WebRSSBuilderASP/src/App_Data/ASPNETDB.sql"));
+            Host.Start(Path.Combine(source, "WebRSSBuilder.Web/src"), appData, Path.Combine(source, "WebRSSBuilder.ASP/src/App_Data/ASPNETDB.sql"));
             string feedFile = Path.Combine(appData, "news.xml");
             System.IO.File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "news.xml"), feedFile, true);
 
