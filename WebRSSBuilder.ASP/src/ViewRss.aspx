@@ -32,8 +32,8 @@
     <h3><asp:Label ID="LabelImageTitle" runat="server" Text="Image" /></h3>
     <table>
         <tr><td><asp:Label ID="LabelImageURL" runat="server" Text="URL:" /></td><td><asp:TextBox ID="TextBoxImageURL" runat="server" /></td></tr>
-        <tr><td><asp:Label ID="LabelWidth" runat="server" Text="Title:" /></td><td><asp:TextBox ID="TextBoxWidth" runat="server" /></td></tr>
-        <tr><td><asp:Label ID="LabelHeight" runat="server" Text="Link:" /></td><td><asp:TextBox ID="TextBoxHeight" runat="server" /></td></tr>
+        <tr><td><asp:Label ID="LabelImgTitle" runat="server" Text="Title:" /></td><td><asp:TextBox ID="TextBoxImgTitle" runat="server" /></td></tr>
+        <tr><td><asp:Label ID="LabelImgLink" runat="server" Text="Link:" /></td><td><asp:TextBox ID="TextBoxImgLink" runat="server" /></td></tr>
     </table>
     <h3><asp:Label ID="LabelStyleSheetTitle" runat="server" Text="Style sheet" /></h3>
     <table>

@@ -83,8 +83,8 @@ namespace WebRSSBuilder.ASP
             TextBoxPubDate.Text = rf.PubDate.ToString("dddd MMMM d, yyyy");
             TextBoxLastBuild.Text = rf.LastBuildDate.ToString("dddd MMMM d, yyyy");
             TextBoxImageURL.Text = rf.ImgURL;
-            TextBoxWidth.Text = rf.ImgTitle;
-            TextBoxHeight.Text = rf.ImgLink;
+            TextBoxImgTitle.Text = rf.ImgTitle;
+            TextBoxImgLink.Text = rf.ImgLink;
             if (rf.StyleType == "text/xsl")
                 DropDownListType.SelectedIndex = 0;
             else
@@ -107,8 +107,8 @@ namespace WebRSSBuilder.ASP
             rf.PubDate = DateTime.Parse(TextBoxPubDate.Text);
             rf.LastBuildDate = DateTime.Parse(TextBoxLastBuild.Text);
             rf.ImgURL = TextBoxImageURL.Text;
-            rf.ImgTitle = TextBoxWidth.Text;
-            rf.ImgLink = TextBoxHeight.Text;
+            rf.ImgTitle = TextBoxImgTitle.Text;
+            rf.ImgLink = TextBoxImgLink.Text;
             rf.StyleType = DropDownListType.SelectedItem.Text;
             
         }

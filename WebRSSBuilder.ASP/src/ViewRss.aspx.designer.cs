@@ -66,13 +66,13 @@ namespace WebRSSBuilder.ASP
 
         protected global::System.Web.UI.WebControls.TextBox TextBoxImageURL;
 
-        protected global::System.Web.UI.WebControls.Label LabelWidth;
+        protected global::System.Web.UI.WebControls.Label LabelImgTitle;
 
-        protected global::System.Web.UI.WebControls.TextBox TextBoxWidth;
+        protected global::System.Web.UI.WebControls.TextBox TextBoxImgTitle;
 
-        protected global::System.Web.UI.WebControls.Label LabelHeight;
+        protected global::System.Web.UI.WebControls.Label LabelImgLink;
 
-        protected global::System.Web.UI.WebControls.TextBox TextBoxHeight;
+        protected global::System.Web.UI.WebControls.TextBox TextBoxImgLink;
 
         protected global::System.Web.UI.WebControls.Label LabelStyleSheetTitle;
 
