@@ -239,13 +239,13 @@ namespace WebRSSBuilder.Core
         /// <summary>
         /// Returns the trimmed value of the named attribute, or null when it is absent.
         /// </summary>
-        private string GetAttribute(XElement x, string ElementName)
+        private string GetAttribute(XElement x, string AttributeName)
         {
-            XAttribute el = x.Attribute(ElementName);
-            if (el == null) 
+            XAttribute attribute = x.Attribute(AttributeName);
+            if (attribute == null) 
                 return null;
             else 
-                return el.Value.Trim();
+                return attribute.Value.Trim();
         }
     }
 }
