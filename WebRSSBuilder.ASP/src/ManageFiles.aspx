@@ -14,7 +14,7 @@
                     </asp:TemplateField>
                 </Columns>
             </asp:GridView>
-            <asp:Button ID="Button2" runat="server" Text="Add File" OnClick="Button1_Click" CausesValidation="false" />
+            <asp:Button ID="Button2" runat="server" Text="Add File" OnClick="Button2_Click" CausesValidation="false" />
             <asp:ModalPopupExtender ID="Button2_ModalPopupExtender" runat="server" TargetControlID="Button2" PopupControlID="PopupPanel" />
             <asp:Panel ID="PopupPanel" runat="server" Visible="false">
                 <asp:DetailsView ID="DetailsView1" runat="server" AutoGenerateRows="False" DataKeyNames="FileID" DataSourceID="LinqDataSource1" DefaultMode="Insert" Visible="false">

@@ -17,7 +17,7 @@ namespace WebRSSBuilder.ASP
             }
         }
         
-        protected void Button1_Click(object sender, EventArgs e)
+        protected void Button2_Click(object sender, EventArgs e)
         {
             DetailsView1.Visible = true;
             PopupPanel.Visible = true;
